@@ -55,6 +55,19 @@ namespace EterniaCrystal {
             
             MainMenuControl.TitleLabel.Content = (EterniaCrystal.Properties.Resources.app_name + " v" + GlobalVariables.VER);
 
+            MainMenuControl.OpenButton.Click += this.MainForm_OpenFile;
+            MainMenuControl.SaveButton.Click += this.MainForm_SaveFile;
+            MainMenuControl.AboutButton.Click += this.MainForm_AboutWindow;
+            MainMenuControl.CloseButton.Click += this.CloseButton_Click;
+            MainMenuControl.MouseLeftButtonDown += this.OnDragMoveWindow;
+            CharaSelectionPanel.CloseWindow += this.CharaSelection_CloseWindow;
+            CharaSelectionPanel.CharacterSelected += this.CharaSelection_CharacterSelected;
+            CharaEditPanel.CloseWindow += this.CharaEdit_CloseWindow;
+            CharaInventoryPanel.Item += this.Inventory_Item;
+            EditInventoryPanel.CloseWindow += this.EditItem_CloseWindow;
+            BankPanel.Item += this.Inventory_Item;
+            BankPanel.CloseWindow += this.bank_CloseWindow;
+
             EditInventoryPanel.EquipEditor.AdditionalProjectiles.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsAdditionalProjectiles_ValueChanged);
             EditInventoryPanel.EquipEditor.AttackSpeed.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsAttackSpeed_ValueChanged);
             EditInventoryPanel.EquipEditor.BaseDamage.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsBaseDamage_ValueChanged);
@@ -62,7 +75,7 @@ namespace EterniaCrystal {
             EditInventoryPanel.EquipEditor.ClipSize.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsClipSize_ValueChanged);
             EditInventoryPanel.EquipEditor.ElementDamage.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsElementDamage_ValueChanged);
             EditInventoryPanel.EquipEditor.ElementDamageType.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.ItemsElementDamageType_SelectionChanged);
-            EditInventoryPanel.EquipEditor.Quality.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.ItemsQuality_SelectionChanged);
+            EditInventoryPanel.EquipEditor.QualityCombo.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.ItemsQuality_SelectionChanged);
             EditInventoryPanel.EquipEditor.Size.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsSize_ValueChanged);
             EditInventoryPanel.EquipEditor.KnockbackBonus.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsKnockbackBonus_ValueChanged);
             EditInventoryPanel.EquipEditor.PrimaryEffectName.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsPrimaryName_ValueChanged);
@@ -248,8 +261,8 @@ namespace EterniaCrystal {
                 this.CharaSelectionPanel.CharacterPanel.Children.Clear();
 
                 //test to see if it is a save file
-                RenneTix.IOPackage.Reader tempRead = new IOPackage.Reader(GlobalVariables.FilePath, true);
-                string tempString = tempRead.ReadString(RenneTix.IOPackage.StringType.ascii, 4);
+                RenneTix.IOPackage.Reader tempRead = new RenneTix.IOPackage.Reader(GlobalVariables.FilePath, true);
+                string tempString = tempRead.ReadString(RenneTix.IOPackage.StringType.Ascii, 4);
                 tempRead.Close();
 
                 if (tempString != GlobalVariables.FILE_ID) {
@@ -625,7 +638,7 @@ namespace EterniaCrystal {
             SetClampedFloat(EditInventoryPanel.EquipEditor.ClipSize, (float)currentItem.ClipSize);
             SetClampedFloat(EditInventoryPanel.EquipEditor.ElementDamage, (float)currentItem.ElementalDamage);
             this.EditInventoryPanel.EquipEditor.ElementDamageType.SelectedIndex = currentItem.ElementalDamageType;
-            this.EditInventoryPanel.EquipEditor.Quality.SelectedIndex = currentItem.Quality;
+            this.EditInventoryPanel.EquipEditor.QualityCombo.SelectedIndex = currentItem.Quality;
             SetClampedFloat(EditInventoryPanel.EquipEditor.Size, currentItem.Size);
             SetClampedUInt(EditInventoryPanel.EquipEditor.KnockbackBonus, (uint)currentItem.KnockBackBonus);
             SetClampedUInt(EditInventoryPanel.EquipEditor.PrimaryEffectName, (uint)currentItem.PrimaryName);

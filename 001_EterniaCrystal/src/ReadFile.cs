@@ -46,14 +46,14 @@ namespace EterniaCrystal
 			reader.Position = 153L;
 			// Each header string is a 4-byte length followed by that many ASCII bytes.
 			int NameLength = reader.ReadInt32();
-			string Username = reader.ReadString(StringType.ASCII, NameLength);
+			string Username = reader.ReadString(StringType.Ascii, NameLength);
 			int NameLength2 = reader.ReadInt32();
-			string FirstTitle = reader.ReadString(StringType.ASCII, NameLength2);
+			string FirstTitle = reader.ReadString(StringType.Ascii, NameLength2);
 			int NameLength3 = reader.ReadInt32();
 			// Read only to move past it; the value is discarded.
-			reader.ReadString(StringType.ASCII, NameLength3);
+			reader.ReadString(StringType.Ascii, NameLength3);
 			int NameLength4 = reader.ReadInt32();
-			string SecondTitle = reader.ReadString(StringType.ASCII, NameLength4);
+			string SecondTitle = reader.ReadString(StringType.Ascii, NameLength4);
 			bool flag2 = true;
 			while (flag2)
 			{
@@ -125,30 +125,30 @@ namespace EterniaCrystal
 					int CharaNameLen = reader.ReadInt32();
 					// The length counts a trailing character that Remove drops, so a length of 5
 					// keeps 4 characters. A length of 0 makes Remove throw.
-					chara.Name = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Name = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Type = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Type = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
 					// Always exactly ten skill strings, so Skills needs at least ten slots.
-					chara.Skills[0] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[0] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[1] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[1] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[2] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[2] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[3] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[3] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[4] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[4] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[5] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[5] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[6] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[6] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[7] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[7] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[8] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[8] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					CharaNameLen = reader.ReadInt32();
-					chara.Skills[9] = reader.ReadString(StringType.ASCII, CharaNameLen).Remove(CharaNameLen - 1, 1);
+					chara.Skills[9] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
 					reader.Position += 4L;
 					// Worn gear uses the same record layout as stored items, read by equipments.
 					int EquippedCount = reader.ReadInt32();
@@ -179,7 +179,7 @@ namespace EterniaCrystal
 				{
 					bank entry = new bank();
 					NameLength = reader.ReadInt32();
-					entry.TypeName = reader.ReadString(StringType.ASCII, NameLength).Remove(NameLength - 1, 1);
+					entry.TypeName = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
 					entry.Value = reader.ReadUInt8();
 					GlobalVariables.Bank.Add(entry);
 					i++;
@@ -192,7 +192,7 @@ namespace EterniaCrystal
 				{
 					bank entry2 = new bank();
 					NameLength = reader.ReadInt32();
-					entry2.TypeName = reader.ReadString(StringType.ASCII, NameLength).Remove(NameLength - 1, 1);
+					entry2.TypeName = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
 					entry2.Value = reader.ReadUInt8();
 					GlobalVariables.Bank.Add(entry2);
 					j++;
@@ -288,18 +288,18 @@ namespace EterniaCrystal
 			equip.SecondaryColorGlow = reader.ReadSingle();
 			// Strings
 			int NameLength = reader.ReadInt32();
-			equip.Name = reader.ReadString(StringType.ASCII, NameLength).Remove(NameLength - 1, 1);
+			equip.Name = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
 			NameLength = reader.ReadInt32();
-			equip.ForgedBy = reader.ReadString(StringType.ASCII, NameLength).Remove(NameLength - 1, 1);
+			equip.ForgedBy = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
 			NameLength = reader.ReadInt32();
 			// Only this string may be empty. A zero length means no bytes follow, and Description
 			// keeps its default. The other strings have no such guard.
 			if (NameLength > 0)
 			{
-				equip.Description = reader.ReadString(StringType.ASCII, NameLength).Remove(NameLength - 1, 1);
+				equip.Description = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
 			}
 			NameLength = reader.ReadInt32();
-			equip.Type = reader.ReadString(StringType.ASCII, NameLength).Remove(NameLength - 1, 1);
+			equip.Type = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
 			// Returns the same instance that was passed in, now filled.
 			return equip;
 		}

@@ -20,26 +20,26 @@ namespace EterniaCrystal.Controls
             HealthUpDown.Minimum = 0;
             LevelUpDown.Maximum = int.MaxValue;
             LevelUpDown.Minimum = 0;
-            HeroStats.HealthBox.Maximum = int.MaxValue;
-            HeroStats.SpeedBox.Maximum = int.MaxValue;
-            HeroStats.DamageBox.Maximum = int.MaxValue;
-            HeroStats.CastRateBox.Maximum = int.MaxValue;
-            HeroStats.HealthBox.Minimum = int.MinValue;
-            HeroStats.SpeedBox.Minimum = int.MinValue;
-            HeroStats.DamageBox.Minimum = int.MinValue;
-            HeroStats.CastRateBox.Minimum = int.MinValue;
-            TowerStats.DamageUpDown.Maximum = int.MaxValue;
-            TowerStats.RangeUpDown.Maximum = int.MaxValue;
-            TowerStats.AttackSpeedUpDown.Maximum = int.MaxValue;
-            TowerStats.HealthUpDown.Maximum = int.MaxValue;
-            TowerStats.DamageUpDown.Minimum = int.MinValue;
-            TowerStats.RangeUpDown.Minimum = int.MinValue;
-            TowerStats.AttackSpeedUpDown.Minimum = int.MinValue;
-            TowerStats.HealthUpDown.Minimum = int.MinValue;
-            AbilityStats.numab1.Maximum = int.MaxValue;
-            AbilityStats.numab2.Maximum = int.MaxValue;
-            AbilityStats.numab1.Minimum = int.MinValue;
-            AbilityStats.numab2.Minimum = int.MinValue;
+            HeroStats.HeroHealth.Maximum = int.MaxValue;
+            HeroStats.HeroSpeed.Maximum = int.MaxValue;
+            HeroStats.HeroDamage.Maximum = int.MaxValue;
+            HeroStats.HeroAtkRate.Maximum = int.MaxValue;
+            HeroStats.HeroHealth.Minimum = int.MinValue;
+            HeroStats.HeroSpeed.Minimum = int.MinValue;
+            HeroStats.HeroDamage.Minimum = int.MinValue;
+            HeroStats.HeroAtkRate.Minimum = int.MinValue;
+            TowerStats.TowerDamage.Maximum = int.MaxValue;
+            TowerStats.TowerRange.Maximum = int.MaxValue;
+            TowerStats.TowerRate.Maximum = int.MaxValue;
+            TowerStats.TowerHealth.Maximum = int.MaxValue;
+            TowerStats.TowerDamage.Minimum = int.MinValue;
+            TowerStats.TowerRange.Minimum = int.MinValue;
+            TowerStats.TowerRate.Minimum = int.MinValue;
+            TowerStats.TowerHealth.Minimum = int.MinValue;
+            AbilityStats.Ability1.Maximum = int.MaxValue;
+            AbilityStats.Ability2.Maximum = int.MaxValue;
+            AbilityStats.Ability1.Minimum = int.MinValue;
+            AbilityStats.Ability2.Minimum = int.MinValue;
         }
         private void CloseButton_Click(object sender, RoutedEventArgs e)
         {

@@ -24,15 +24,15 @@ namespace EterniaCrystal.Controls
 			string[] elementalTypes = Enum.GetNames(typeof(EquipEdit.elemType));
 			string[] secondaryNames = Enum.GetNames(typeof(EquipEdit.SecNmaes));
 			string[] Ranks = Enum.GetNames(typeof(EquipEdit.Quality));
-			this.ElementCombo.Items.Clear();
+			this.ElementDamageType.Items.Clear();
 			foreach (string name in elementalTypes)
 			{
-				int num = this.ElementCombo.Items.Add(name);
+				int num = this.ElementDamageType.Items.Add(name);
 			}
-			this.SecondaryNameCombo.Items.Clear();
+			this.SecondaryEffectName.Items.Clear();
 			foreach (string name2 in secondaryNames)
 			{
-				int num = this.SecondaryNameCombo.Items.Add(name2);
+				int num = this.SecondaryEffectName.Items.Add(name2);
 			}
 			this.QualityCombo.Items.Clear();
 			foreach (string name3 in Ranks)
@@ -40,7 +40,7 @@ namespace EterniaCrystal.Controls
 				int num2 = this.QualityCombo.Items.Add(name3);
 			}
 			// Pasting does not raise PreviewTextInput, so pasted text is checked separately here.
-			DataObject.AddPastingHandler(this.SerialCodeBox, new DataObjectPastingEventHandler(TextBoxPasting));
+			DataObject.AddPastingHandler(this.SerialCode, new DataObjectPastingEventHandler(TextBoxPasting));
 		}
 
 		private void TextBoxLostFocus(object sender, RoutedEventArgs e)

@@ -16,8 +16,7 @@ namespace EterniaCrystal.Controls
         {
             InitializeComponent();
             InfoText.Text = defaultText;
-            // LoadSelection appends buttons, so calling it again without clearing CharacterPanel
-            // adds duplicates.
+            // LoadSelection clears CharacterPanel first, so calling it again lists each hero once.
             LoadSelection();
         }
         private void CloseButton_Click(object sender, RoutedEventArgs e)
@@ -50,6 +49,7 @@ namespace EterniaCrystal.Controls
             ControlTemplate characterWARRIORTemplate = (ControlTemplate)this.FindResource("chWARRIOR");
             ControlTemplate characterMAGETemplate = (ControlTemplate)this.FindResource("chMAGE");
             ControlTemplate characterHUNTERTemplate = (ControlTemplate)this.FindResource("chHUNTER");
+            CharacterPanel.Children.Clear();
             foreach (characters characters in GlobalVariables.Character)
             {
                 // chTypeSplit[1] throws IndexOutOfRangeException when Type has no dot.
