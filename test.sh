@@ -5,4 +5,5 @@ cd "$(dirname "$0")"
 dotnet build EterniaCrystal.sln -c Release
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-    tests/RenneTix.Tests/bin/Release/net48/RenneTix.Tests.dll
+    tests/RenneTix.Tests/bin/Release/net48/RenneTix.Tests.dll \
+    tests/EterniaCrystal.Tests/bin/Release/net48/EterniaCrystal.Tests.dll
