@@ -90,14 +90,17 @@ namespace RenneTix.Tests
         {
             var path = TwoFiles();
             var package = new Initialize(path);
-            package.HeaderData.DisplayName = "Renamed";
+            package.HeaderData.DisplayName = new string('R', 0x50);
             package.HeaderData.TitleName = "Other Title";
             package.HeaderData.ProfileID = "E000012345678901";
             package.Save();
             package.Close();
 
             var header = new Initialize(path).HeaderData;
-            Assert.Equal("Renamed", header.DisplayName);
+            // A slot holds 0x40 characters: a longer name is cut, not spilled into the next language's.
+            Assert.Equal(new string('R', 0x40), header.DisplayName);
+            header.SetLanguage(HeaderData.LanguagesType.Japanese);
+            Assert.Equal("", header.DisplayName);
             Assert.Equal("Other Title", header.TitleName);
             Assert.Equal("E000012345678901", header.ProfileID);
             AssertHashes(File.ReadAllBytes(path));

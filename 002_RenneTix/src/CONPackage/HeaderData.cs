@@ -252,9 +252,9 @@ namespace RenneTix.CONPackage {
             // 17 throws here.
             get { return _displayDescriptions[(int) _current]; }
             set {
-                // Keeps at most 0x80 characters; a null value throws on Length.
-                if (value.Length > 0x80)
-                    value = value.Substring(0, 0x80);
+                // Keeps at most 0x40 characters, all that the 0x80-byte slot holds; a null value throws on Length.
+                if (value.Length > 0x40)
+                    value = value.Substring(0, 0x40);
                 _displayDescriptions[(byte) _current] = value;
             }
         }
@@ -313,8 +313,8 @@ namespace RenneTix.CONPackage {
         public string PublisherName {
             get { return _publisherName; }
             set {
-                if (value.Length > 0x80)
-                    value = value.Substring(0, 0x80);
+                if (value.Length > 0x40)
+                    value = value.Substring(0, 0x40);
                 _publisherName = value;
             }
         }
@@ -347,8 +347,8 @@ namespace RenneTix.CONPackage {
         public string DisplayName {
             get { return _displayName[(int) _current]; }
             set {
-                if (value.Length > 0x80)
-                    value = value.Substring(0, 0x80);
+                if (value.Length > 0x40)
+                    value = value.Substring(0, 0x40);
                 _displayName[(byte) _current] = value;
             }
         }
@@ -359,8 +359,8 @@ namespace RenneTix.CONPackage {
         public string TitleName {
             get { return _titleName; }
             set {
-                if (value.Length > 0x80)
-                    value = value.Substring(0, 0x80);
+                if (value.Length > 0x40)
+                    value = value.Substring(0, 0x40);
                 _titleName = value;
             }
         }
