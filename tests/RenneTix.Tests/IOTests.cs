@@ -42,6 +42,7 @@ namespace RenneTix.Tests
             var reader = new Reader(new MemoryStream(buffer));
             Assert.Equal("ab\0\0", reader.ReadString(StringType.Ascii, 4));
             Assert.Equal("ab\0\0", reader.ReadString(StringType.Unicode, 8));
+            Assert.Equal("", reader.ReadString(StringType.Ascii, 4));
         }
 
         [Fact]

@@ -127,7 +127,9 @@ namespace RenneTix.IOPackage
 
         /// <summary>
         /// Reads byteCount bytes as text and returns every character, NULs included, so callers
-        /// trim. Unicode follows IsBigEndian, like Writer.WriteString.
+        /// trim. Near the end of the stream only the bytes left are read, so a file shorter than a
+        /// magic gives a shorter text rather than an error. Unicode follows IsBigEndian, like
+        /// Writer.WriteString.
         /// </summary>
         public string ReadString(StringType type, int byteCount)
         {
@@ -136,7 +138,7 @@ namespace RenneTix.IOPackage
                 throw new Exception("Invalid Parameters");
             }
 
-            byte[] buffer = ReadBytes(byteCount);
+            byte[] buffer = _bReader.ReadBytes(byteCount);
             switch (type)
             {
                 case StringType.Ascii:
