@@ -22,7 +22,6 @@ namespace RenneTix.Tests
         {
             var package = new Initialize(TwoFiles());
             Assert.Equal(new[] { "savegame.dat", "chained.bin" }, package.EmbeddedFileNames);
-            Assert.Equal(Initialize.SignatureType.CON, package.Signature);
             package.Close();
         }
 

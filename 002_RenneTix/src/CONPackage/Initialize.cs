@@ -32,20 +32,21 @@ namespace RenneTix.CONPackage {
         public Initialize(string path) {
             MainFileIo = new RWStream(path, true);
             try {
+                SignatureType signature;
                 switch (MainFileIo.ReadString(StringType.Ascii, 4)) {
                     case "CON ":
-                        Signature = SignatureType.CON;
+                        signature = SignatureType.CON;
                         break;
                     case "LIVE":
-                        Signature = SignatureType.LIVE;
+                        signature = SignatureType.LIVE;
                         break;
                     case "PIRS":
-                        Signature = SignatureType.PIRS;
+                        signature = SignatureType.PIRS;
                         break;
                     default:
                         throw new Exception("Not a CON, LIVE or PIRS package");
                 }
-                HeaderData = new HeaderData(MainFileIo, Signature);
+                HeaderData = new HeaderData(MainFileIo, signature);
                 Descriptor = new Descriptor(this);
                 ReadFileTable();
             } catch (Exception e) {
@@ -288,11 +289,6 @@ namespace RenneTix.CONPackage {
         /// Gets the block layout of the package
         /// </summary>
         public Descriptor Descriptor { get; private set; }
-
-        /// <summary>
-        /// Gets the kind of signature the package carries
-        /// </summary>
-        public SignatureType Signature { get; private set; }
         #endregion
 
         #region Enums

@@ -181,14 +181,6 @@ namespace RenneTix.IOPackage
         }
 
         /// <summary>
-        /// Determins the length of the stream
-        /// </summary>
-        public long Length
-        {
-            get { return _fStream.Length; }
-        }
-
-        /// <summary>
         /// Gets and sets the position of the stream
         /// </summary>
         public long Position
