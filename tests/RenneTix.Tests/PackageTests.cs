@@ -14,7 +14,7 @@ namespace RenneTix.Tests
 
         private static string TwoFiles()
         {
-            return TestPackage.Write(("savegame.dat", Save, true), ("chained.bin", Chained, false));
+            return TestPackage.Write(false, ("savegame.dat", Save, true), ("chained.bin", Chained, false));
         }
 
         [Fact]
@@ -74,6 +74,25 @@ namespace RenneTix.Tests
             Assert.Equal(new FileInfo(path).Length - 0xB000, package.HeaderData.ContentSize);
             package.Close();
             AssertHashes(File.ReadAllBytes(path));
+        }
+
+        [Fact]
+        public void InjectKeepsTheCurrentTableCopyWhenAType1PackageGrows()
+        {
+            var files = new[] { TestPackage.Bytes(0x800, 5), TestPackage.Bytes(0x900, 6), TestPackage.Bytes(0x700, 7) };
+            var path = TestPackage.Write(true, ("a.bin", files[0], true), ("b.bin", files[1], true), ("c.bin", files[2], true));
+            var package = new Initialize(path);
+            // b.bin gets a second block at the end, so its blocks are chained; a.bin's 168 blocks
+            // take the package past 0xAA blocks, to a level 1 table.
+            files[1] = TestPackage.Bytes(0x1800, 8);
+            package.Inject("b.bin", files[1]);
+            files[0] = TestPackage.Bytes(688005, 9);
+            package.Inject("a.bin", files[0]);
+            package.Close();
+
+            package = new Initialize(path);
+            Assert.Equal(files, new[] { "a.bin", "b.bin", "c.bin" }.Select(package.Extract));
+            package.Close();
         }
 
         [Fact]

@@ -8,6 +8,8 @@ namespace RenneTix.Tests
     /// <summary>
     /// Writes a small Type0 CON package (base 0xB000, one level 0 table) from the format facts:
     /// the file table in data block 0, then each file's blocks, consecutive or chained in reverse.
+    /// Type1 makes a LIVE package (base 0xA000) whose level 0 table has two copies, the second
+    /// current and the first filled with other bytes.
     /// </summary>
     internal static class TestPackage
     {
@@ -16,7 +18,7 @@ namespace RenneTix.Tests
         internal const uint TitleId = 0x415608C3;
         internal const long ProfileId = 0x0009000012345678;
 
-        internal static string Write(params (string Name, byte[] Data, bool Consecutive)[] files)
+        internal static string Write(bool type1, params (string Name, byte[] Data, bool Consecutive)[] files)
         {
             var blocks = new System.Collections.Generic.List<byte[]> { new byte[0x1000] };
             var next = new System.Collections.Generic.List<uint> { 0xFFFFFF };
@@ -48,19 +50,22 @@ namespace RenneTix.Tests
             }
 
             var package = new byte[0xB000 + 0x1000 * (blocks.Count + 1)];
-            Encoding.ASCII.GetBytes("CON ").CopyTo(package, 0);
-            Be(package, 0x340, 0xAD0E, 4);
+            var baseOffset = type1 ? 0xA000 : 0xB000;
+            Encoding.ASCII.GetBytes(type1 ? "LIVE" : "CON ").CopyTo(package, 0);
+            Be(package, 0x340, type1 ? 0x971AU : 0xAD0E, 4);
             Be(package, 0x344, 1, 4);
             Be(package, 0x348, 2, 4);
-            Be(package, 0x34C, (ulong)(package.Length - 0xB000), 8);
+            Be(package, 0x34C, (ulong)(package.Length - baseOffset), 8);
             Be(package, 0x360, TitleId, 4);
             Be(package, 0x371, (ulong)ProfileId, 8);
             package[0x379] = 0x24;
-            package[0x37B] = 1;
+            package[0x37B] = (byte)(type1 ? 2 : 1);
             package[0x37C] = 1;
             Be(package, 0x395, (uint)blocks.Count, 4);
             Encoding.BigEndianUnicode.GetBytes(DisplayName).CopyTo(package, 0x411);
             Encoding.BigEndianUnicode.GetBytes(TitleName).CopyTo(package, 0x1691);
+            if (type1)
+                Bytes(0x1000, 5).CopyTo(package, 0xA000);
 
             using (var sha1 = SHA1.Create())
             {
@@ -73,7 +78,7 @@ namespace RenneTix.Tests
                     Be(package, entry + 0x15, next[b], 3);
                 }
                 sha1.ComputeHash(package, 0xB000, 0x1000).CopyTo(package, 0x381);
-                sha1.ComputeHash(package, 0x344, 0xB000 - 0x344).CopyTo(package, 0x32C);
+                sha1.ComputeHash(package, 0x344, baseOffset - 0x344).CopyTo(package, 0x32C);
             }
             var path = Path.GetTempFileName();
             File.WriteAllBytes(path, package);

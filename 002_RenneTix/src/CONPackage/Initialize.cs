@@ -209,6 +209,8 @@ namespace RenneTix.CONPackage {
                 }
                 blocks.RemoveRange(needed, blocks.Count - needed);
                 if (allocated != Descriptor.BlockCount) {
+                    var top = TopLevel;
+                    var current = Descriptor.TopRecord.Index;
                     MainFileIo.Position = 0x395;
                     MainFileIo.WriteUInt32(allocated);
                     var end = Descriptor.GenerateDataOffset(allocated - 1) + 0x1000;
@@ -217,6 +219,12 @@ namespace RenneTix.CONPackage {
                         MainFileIo.WriteUInt8(0);
                     }
                     Descriptor = new Descriptor(this);
+                    // A new top table starts as zeros: its entry for the former top table must
+                    // name the copy that was current, or that table's reads and writes go stale.
+                    if (Descriptor.Type == StructureType.Type1 && TopLevel > top) {
+                        MainFileIo.Position = HashEntryOffset(0, top + 1) + 0x14;
+                        MainFileIo.WriteUInt32((uint) current << 30);
+                    }
                 }
 
                 var consecutive = true;
@@ -292,23 +300,35 @@ namespace RenneTix.CONPackage {
         #endregion
 
         #region Enums
+        /// <summary>
+        /// The hash table layout: Type0 keeps one copy of each table, Type1 two
+        /// </summary>
         public enum StructureType {
             Type0,
             Type1
         }
 
+        /// <summary>
+        /// The level of a hash table: L0 hashes data blocks, L1 and L2 the tables below
+        /// </summary>
         public enum TreeLevel {
             L0,
             L1,
             L2
         }
 
+        /// <summary>
+        /// The package magic: CON is console-signed, LIVE and PIRS server-signed
+        /// </summary>
         public enum SignatureType {
             CON,
             LIVE,
             PIRS
         }
 
+        /// <summary>
+        /// The content type of a package, as read from the header
+        /// </summary>
         public enum ContentType : uint {
             SavedGame = 1
         }
