@@ -9,7 +9,8 @@ namespace RenneTix.Tests
     /// Writes a small Type0 CON package (base 0xB000, one level 0 table) from the format facts:
     /// the file table in data block 0, then each file's blocks, consecutive or chained in reverse.
     /// Type1 makes a LIVE package (base 0xA000) whose level 0 table has two copies, the second
-    /// current and the first filled with other bytes.
+    /// current and the first filled with other bytes; that copy and the data blocks sit at the same
+    /// offsets as in Type0, so only the header differs.
     /// </summary>
     internal static class TestPackage
     {
