@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text;
 using RenneTix.Algorithms;
 using RenneTix.Conversions;
@@ -30,6 +31,14 @@ namespace RenneTix.Tests
             Assert.Equal("FC891918", Hex.ToHexString(Crc32Bzip2.Compute(padded, 2, 9)));
             Assert.Equal("340BC6D9", Hex.ToHexString(Crc32Jam.Compute(padded, 2, 9)));
             Assert.Equal(Sha1.Compute(Check), Sha1.Compute(padded, 2, 9));
+
+            // A caller's stream stays open for the next range.
+            var stream = new MemoryStream(padded);
+            Assert.Equal("091E01DE", Hex.ToHexString(Adler32.Compute(stream, 2, 9)));
+            Assert.Equal("FC891918", Hex.ToHexString(Crc32Bzip2.Compute(stream, 2, 9)));
+            Assert.Equal("340BC6D9", Hex.ToHexString(Crc32Jam.Compute(stream, 2, 9)));
+            Assert.Equal(Sha1.Compute(Check), Sha1.Compute(stream, 2, 9));
+            Assert.True(stream.CanRead);
         }
 
         [Fact]

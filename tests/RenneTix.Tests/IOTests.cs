@@ -43,6 +43,37 @@ namespace RenneTix.Tests
             Assert.Equal("ab\0\0", reader.ReadString(StringType.Ascii, 4));
             Assert.Equal("ab\0\0", reader.ReadString(StringType.Unicode, 8));
             Assert.Equal("", reader.ReadString(StringType.Ascii, 4));
+
+            // Little-endian keeps ASCII in order and gives UTF-16LE.
+            buffer = new byte[12];
+            writer = new Writer(buffer) { IsBigEndian = false };
+            writer.WriteString("ab", StringType.Ascii, 4);
+            writer.WriteString("ab", StringType.Unicode, 4);
+            Assert.Equal(new byte[] { 0x61, 0x62, 0, 0, 0x61, 0, 0x62, 0, 0, 0, 0, 0 }, buffer);
+        }
+
+        [Fact]
+        public void HexStringsWriteFromTheirOffset()
+        {
+            var buffer = new byte[4];
+            var writer = new Writer(buffer);
+            writer.WriteHexString("AABBCC", 1);
+            writer.IsBigEndian = false;
+            writer.WriteHexString("AABBCC", 1);
+            Assert.Equal(new byte[] { 0xBB, 0xCC, 0xCC, 0xBB }, buffer);
+        }
+
+        [Fact]
+        public void WritingToAFileClosesTheTemporaryFile()
+        {
+            var before = Directory.GetFiles(Path.GetTempPath(), "*.RenneTix");
+            var writer = new Writer();
+            var path = Path.GetTempFileName();
+            writer.Write(path, true);
+            Assert.Equal(before, Directory.GetFiles(Path.GetTempPath(), "*.RenneTix"));
+            writer.WriteUInt16(0x1234);
+            writer.Close();
+            Assert.Equal(new byte[] { 0x12, 0x34 }, File.ReadAllBytes(path));
         }
 
         [Fact]

@@ -111,6 +111,7 @@ namespace RenneTix.Tests
             package.HeaderData.DisplayName = new string('R', 0x50);
             package.HeaderData.TitleName = "Other Title";
             package.HeaderData.ProfileID = "E000012345678901";
+            package.HeaderData.ConsoleID = "0102";
             package.Save();
             package.Close();
 
@@ -121,6 +122,7 @@ namespace RenneTix.Tests
             Assert.Equal("", header.DisplayName);
             Assert.Equal("Other Title", header.TitleName);
             Assert.Equal("E000012345678901", header.ProfileID);
+            Assert.Equal("0102000000", header.ConsoleID);
             AssertHashes(File.ReadAllBytes(path));
         }
 

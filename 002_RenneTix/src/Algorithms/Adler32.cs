@@ -69,8 +69,8 @@ namespace RenneTix.Algorithms
         /// <returns>byte[] hash output</returns>
         public static byte[] Compute(Stream stream, long offset, int count)
         {
-            // Disposing the reader also closes the caller's stream.
-            using (BinaryReader binaryReader = new BinaryReader(stream))
+            // Disposing the reader leaves the caller's stream open.
+            using (BinaryReader binaryReader = new BinaryReader(stream, Encoding.UTF8, true))
             {
                 binaryReader.BaseStream.Position = offset;
                 byte[] buffer = binaryReader.ReadBytes(count);

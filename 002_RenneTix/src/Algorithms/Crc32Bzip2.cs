@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 
 namespace RenneTix.Algorithms
 {
@@ -74,8 +75,8 @@ namespace RenneTix.Algorithms
         /// </Summary>
         public static byte[] Compute(Stream stream, long offset, int count)
         {
-            // Disposing the reader also closes the caller's stream.
-            using (BinaryReader br = new BinaryReader(stream))
+            // Disposing the reader leaves the caller's stream open.
+            using (BinaryReader br = new BinaryReader(stream, Encoding.UTF8, true))
             {
                 br.BaseStream.Position = offset;
                 byte[] buffer = br.ReadBytes(count);

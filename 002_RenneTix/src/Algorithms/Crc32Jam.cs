@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 
 namespace RenneTix.Algorithms
 {
@@ -54,11 +55,11 @@ namespace RenneTix.Algorithms
         /// </summary>
         public static byte[] Compute(Stream stream, long offset, int count)
         {
-            var br = new BinaryReader(stream);
+            var br = new BinaryReader(stream, Encoding.UTF8, true);
             br.BaseStream.Position = offset;
             // Past the end, ReadBytes returns fewer bytes and only those are summed.
             byte[] data = br.ReadBytes(count);
-            // Closing the reader also closes the caller's stream.
+            // The reader leaves the caller's stream open.
             br.Close();
             return Compute(data);
         }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text;
 using System.Security;
 using System.Security.Cryptography;
 using System.Security.Permissions;
@@ -15,17 +16,17 @@ namespace RenneTix.Algorithms
         /// </Summary>
         public static byte[] Compute(byte[] buffer)
         {
-            SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
-            return sha1.ComputeHash(buffer);
+            using (SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider())
+                return sha1.ComputeHash(buffer);
         }
         /// <Summary>
         /// Computes the SHA-1 checksum on a given buffer.
         /// </Summary>
         public static byte[] Compute(byte[] buffer, int offset, int count)
         {
-            SHA1CryptoServiceProvider sha1 = 
-                new SHA1CryptoServiceProvider();
-            return sha1.ComputeHash(buffer, offset, count);
+            using (SHA1CryptoServiceProvider sha1 = 
+                new SHA1CryptoServiceProvider())
+                return sha1.ComputeHash(buffer, offset, count);
         }
 
         /// <Summary>
@@ -33,9 +34,8 @@ namespace RenneTix.Algorithms
         /// </Summary>
         public static byte[] Compute(Stream stream, long offset, int count)
         {
-            // The reader is closed below, which also closes the passed stream, so it cannot be
-            // read again afterwards.
-            BinaryReader br = new BinaryReader(stream);
+            // Closing the reader below leaves the passed stream open for the caller.
+            BinaryReader br = new BinaryReader(stream, Encoding.UTF8, true);
 
             br.BaseStream.Position = offset;
             // Near the end of the stream this returns fewer than count bytes, and only those are

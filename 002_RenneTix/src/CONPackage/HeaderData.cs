@@ -326,12 +326,12 @@ namespace RenneTix.CONPackage {
             get { return Hex.ToHexString(_saveConsoleID); }
             set {
                 // The field holds five bytes, ten hex digits; longer input is replaced by
-                // FFFFFFFFFF rather than truncated.
+                // FFFFFFFFFF rather than truncated, and shorter input is followed by zeros.
                 if (value.Length > 0xA) {
                     _saveConsoleID = ToByteArray.HexToBytes("FFFFFFFFFF");
                 }
                 else {
-                    _saveConsoleID = ToByteArray.HexToBytes(value);
+                    Misc.SetByteArray(ref _saveConsoleID, ToByteArray.HexToBytes(value));
                 }
             }
         }

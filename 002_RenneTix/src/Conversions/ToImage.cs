@@ -39,11 +39,11 @@ namespace RenneTix.Conversions
             }
             catch (Exception err)
             {
+                stream.Dispose();
                 throw new Exception(err.Message);
             }
 
-            stream.Dispose();
-
+            // The image reads from its stream for as long as it lives, so the stream stays open.
             return result;
         }
     }

@@ -49,7 +49,7 @@ namespace RenneTix.IOPackage
         public void Write(string path, bool isBigEndian)
         {
             // Only an existing file is accepted. This method points an already built Writer at
-            // that file and does not create one.
+            // that file and does not create one; the stream it wrote to before is closed first.
             if (!File.Exists(path))
             {
                 throw new Exception("File does not exist!");
@@ -59,6 +59,7 @@ namespace RenneTix.IOPackage
                 // FileMode.Open neither creates nor truncates, so writing starts at offset 0 and
                 // overwrites in place, and bytes past the last write keep their old values.
                 // FileShare.None blocks other opens of the file until Close.
+                Close();
                 _fStream = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.None);
                 _bWriter = new BinaryWriter(_fStream);
                 _isBigEndian = isBigEndian;
@@ -160,8 +161,8 @@ namespace RenneTix.IOPackage
         }
 
         /// <summary>
-        /// The same in-place reversal as the two-argument overload runs over the whole array before
-        /// index and count select the bytes to write.
+        /// The same in-place reversal as the two-argument overload runs over the count bytes from
+        /// index, the bytes that are written.
         /// </summary>
         public void WriteBytes(byte[] buffer, int index, int count, bool isBigEndian)
         {
@@ -169,7 +170,7 @@ namespace RenneTix.IOPackage
             {
                 if (!isBigEndian)
                 {
-                    Array.Reverse(buffer);
+                    Array.Reverse(buffer, index, count);
                 }
                 _bWriter.Write(buffer, index, count);
             }
@@ -622,12 +623,13 @@ namespace RenneTix.IOPackage
                 {
                     case StringType.Ascii:
                         // ASCII writes one byte per character, and Encoding.ASCII replaces
-                        // characters above 0x7F with '?'.
-                        WriteBytes(System.Text.Encoding.ASCII.GetBytes(input.ToCharArray()));
+                        // characters above 0x7F with '?'. Text has no byte order to reverse.
+                        WriteBytes(System.Text.Encoding.ASCII.GetBytes(input.ToCharArray()), true);
                         break;
                     case StringType.Unicode:
-                        // The UTF-16 byte order follows IsBigEndian, like the numeric writers.
-                        WriteBytes(this.IsBigEndian ? System.Text.Encoding.BigEndianUnicode.GetBytes(input.ToCharArray()) : System.Text.Encoding.Unicode.GetBytes(input.ToCharArray()));
+                        // The UTF-16 byte order follows IsBigEndian, like the numeric writers; the
+                        // encoding already gives that order, so the bytes are not reversed again.
+                        WriteBytes(this.IsBigEndian ? System.Text.Encoding.BigEndianUnicode.GetBytes(input.ToCharArray()) : System.Text.Encoding.Unicode.GetBytes(input.ToCharArray()), true);
                         break;
                     default:
                         break;
@@ -644,7 +646,7 @@ namespace RenneTix.IOPackage
             try
             {
                 byte[] buffer = ToByteArray.HexToBytes(value);
-                this.WriteBytes(buffer, offset, buffer.Length);
+                this.WriteBytes(buffer, offset, buffer.Length - offset);
             }
             catch (Exception e)
             {
@@ -825,7 +827,7 @@ namespace RenneTix.IOPackage
             {
                 try
                 {
-                    if ((value != _fStream.Position) || (value <= _fStream.Length))
+                    if ((value != _fStream.Position) && (value <= _fStream.Length))
                     {
                         // LastPosition keeps the position held before this move, so a caller can
                         // return to it after a jump.
