@@ -204,24 +204,30 @@ namespace EterniaCrystal {
                     this.CharaInventoryPanel.FifthItemButton.Visibility = Visibility.Visible;
                     this.CharaInventoryPanel.FifthItemButton.Tag = item;
                 } else {
+                    Button itemSlot = this.CharaInventoryPanel.SixthItemButton;
                     if (item.Type.Contains("Helmet")) {
                         itemPlate = Helmet;
                     } else if (item.Type.Contains("Chest")) {
                         itemPlate = Chest;
+                        itemSlot = this.CharaInventoryPanel.SeventhItemButton;
                     } else if (item.Type.Contains("Pauldron")) {
                         itemPlate = Pauldron;
+                        itemSlot = this.CharaInventoryPanel.EighthItemButton;
                     } else if (item.Type.Contains("Gauntlets")) {
                         itemPlate = Gauntlets;
+                        itemSlot = this.CharaInventoryPanel.NinthItemButton;
                     } else if (item.Type.Contains("Waist")) {
                         itemPlate = Waist;
+                        itemSlot = this.CharaInventoryPanel.TenthItemButton;
                     } else if (item.Type.Contains("Defense")) {
                         itemPlate = Armor;
+                        itemSlot = this.CharaInventoryPanel.EleventhItemButton;
                     } else {
                         itemPlate = Helmet;
                     }
-                    this.CharaInventoryPanel.SixthItemButton.Visibility = Visibility.Visible;
-                    this.CharaInventoryPanel.SixthItemButton.Template = itemPlate;
-                    this.CharaInventoryPanel.SixthItemButton.Tag = item;
+                    itemSlot.Visibility = Visibility.Visible;
+                    itemSlot.Template = itemPlate;
+                    itemSlot.Tag = item;
                 }
             }
         }
@@ -362,8 +368,8 @@ namespace EterniaCrystal {
                     break;
             }
             CharaEditPanel.CharaImage.Source = HP;
-            CharaEditPanel.AbilityStats.TowerRangedEffect.Source = HRET;
-            CharaEditPanel.AbilityStats.HeroRangedEffect.Source = TRET;
+            CharaEditPanel.AbilityStats.TowerRangedEffect.Source = TRET;
+            CharaEditPanel.AbilityStats.HeroRangedEffect.Source = HRET;
 
             CharaEditPanel.LevelUpDown.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_HeroLevelChanged);
             CharaEditPanel.HealthUpDown.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_HeroEXPChanged);

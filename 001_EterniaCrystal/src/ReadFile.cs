@@ -31,43 +31,55 @@ namespace EterniaCrystal
 				Directory.Delete(GlobalVariables.TempPath, true);
 			}
 			Initialize packageInit = new Initialize(GlobalVariables.FilePath);
-			// Only the first embedded file is extracted; any other entries are ignored.
-			byte[] data = packageInit.Extract(packageInit.EmbeddedFileNames[0]);
-			GlobalVariables.CompressedFile = packageInit.EmbeddedFileNames[0];
-			GlobalVariables.DecompressedFile = "Decompressed_";
-			GlobalVariables.Write.SaveData(packageInit.EmbeddedFileNames[0], data);
-			string DecompressedLocalFile = GlobalVariables.TempPath + GlobalVariables.DecompressedFile;
-			string CompressedLocalFile = GlobalVariables.TempPath + GlobalVariables.CompressedFile;
-			// The Reader below opens DecompressedLocalFile, so this step must produce that file
-			// first.
-			main.RunExternalTool("Decompressing", CompressedLocalFile, DecompressedLocalFile);
-			Reader reader = new Reader(DecompressedLocalFile, true);
-			// The header strings start at a fixed offset of 153 bytes.
-			reader.Position = 153L;
-			// Each header string is a 4-byte length followed by that many ASCII bytes.
-			int NameLength = reader.ReadInt32();
-			string Username = reader.ReadString(StringType.Ascii, NameLength);
-			int NameLength2 = reader.ReadInt32();
-			string FirstTitle = reader.ReadString(StringType.Ascii, NameLength2);
-			int NameLength3 = reader.ReadInt32();
-			// Read only to move past it; the value is discarded.
-			reader.ReadString(StringType.Ascii, NameLength3);
-			int NameLength4 = reader.ReadInt32();
-			string SecondTitle = reader.ReadString(StringType.Ascii, NameLength4);
-			bool flag2 = true;
-			while (flag2)
+			Reader reader = null;
+			// The reader and the package are closed even when a step below throws, so a failed load
+			// leaves no file open.
+			try
 			{
-				// Heroes, bank and items sit back to back in this order. Loaded is set only if all
-				// three reads finish without throwing.
-				this.readCharacter(main, reader);
-				this.readBank(main, reader);
-				this.readItems(main, reader);
-				GlobalVariables.Loaded = true;
-				main.ApplyLoadedState();
-				flag2 = false;
+				// Only the first embedded file is extracted; any other entries are ignored.
+				byte[] data = packageInit.Extract(packageInit.EmbeddedFileNames[0]);
+				GlobalVariables.CompressedFile = packageInit.EmbeddedFileNames[0];
+				GlobalVariables.DecompressedFile = "Decompressed_";
+				GlobalVariables.Write.SaveData(packageInit.EmbeddedFileNames[0], data);
+				string DecompressedLocalFile = GlobalVariables.TempPath + GlobalVariables.DecompressedFile;
+				string CompressedLocalFile = GlobalVariables.TempPath + GlobalVariables.CompressedFile;
+				// The Reader below opens DecompressedLocalFile, so this step must produce that file
+				// first.
+				main.RunExternalTool("Decompressing", CompressedLocalFile, DecompressedLocalFile);
+				reader = new Reader(DecompressedLocalFile, true);
+				// The header strings start at a fixed offset of 153 bytes.
+				reader.Position = 153L;
+				// Each header string is a 4-byte length followed by that many ASCII bytes.
+				int NameLength = reader.ReadInt32();
+				string Username = reader.ReadString(StringType.Ascii, NameLength);
+				int NameLength2 = reader.ReadInt32();
+				string FirstTitle = reader.ReadString(StringType.Ascii, NameLength2);
+				int NameLength3 = reader.ReadInt32();
+				// Read only to move past it; the value is discarded.
+				reader.ReadString(StringType.Ascii, NameLength3);
+				int NameLength4 = reader.ReadInt32();
+				string SecondTitle = reader.ReadString(StringType.Ascii, NameLength4);
+				bool flag2 = true;
+				while (flag2)
+				{
+					// Heroes, bank and items sit back to back in this order. Loaded is set only if all
+					// three reads finish without throwing.
+					this.readCharacter(main, reader);
+					this.readBank(main, reader);
+					this.readItems(main, reader);
+					GlobalVariables.Loaded = true;
+					main.ApplyLoadedState();
+					flag2 = false;
+				}
 			}
-			reader.Close();
-			packageInit.Close();
+			finally
+			{
+				if (reader != null)
+				{
+					reader.Close();
+				}
+				packageInit.Close();
+			}
 		}
 
 		protected void readCharacter(MainWindow main, Reader reader)

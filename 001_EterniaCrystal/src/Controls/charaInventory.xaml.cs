@@ -15,7 +15,7 @@ namespace EterniaCrystal.Controls
         /// <summary> Resets the panel UI to the first inventory </summary>
         public void _Load()
         {
-            // Hides all six slots and clears their Tags, so a hidden button keeps no item from an
+            // Hides all eleven slots and clears their Tags, so a hidden button keeps no item from an
             // earlier load.
             FourthItemButton.Visibility = Visibility.Hidden;
             FourthItemButton.Tag = null;
@@ -29,10 +29,20 @@ namespace EterniaCrystal.Controls
             SecondItemButton.Tag = null;
             SixthItemButton.Visibility = Visibility.Hidden;
             SixthItemButton.Tag = null;
+            SeventhItemButton.Visibility = Visibility.Hidden;
+            SeventhItemButton.Tag = null;
+            EighthItemButton.Visibility = Visibility.Hidden;
+            EighthItemButton.Tag = null;
+            NinthItemButton.Visibility = Visibility.Hidden;
+            NinthItemButton.Tag = null;
+            TenthItemButton.Visibility = Visibility.Hidden;
+            TenthItemButton.Tag = null;
+            EleventhItemButton.Visibility = Visibility.Hidden;
+            EleventhItemButton.Tag = null;
         }
 
         /// <summary>
-        /// Raised for all six buttons. The sender tells which slot was clicked.
+        /// Raised for all eleven buttons. The sender tells which slot was clicked.
         /// </summary>
         public event RoutedEventHandler Item;
 
