@@ -33,7 +33,7 @@ namespace RenneTix.Algorithms
             }
             // b fills the high 16 bits and a the low. Empty or null input gives 00 00 00 01, and
             // the single byte 0x61 gives a = b = 0x62, output 00 62 00 62.
-            byte[] output = BitConverter.GetBytes(Convert.ToUInt32((b << 16 | a)));
+            byte[] output = BitConverter.GetBytes(b << 16 | a);
             // BitConverter emits host order, so reversing yields big-endian on little-endian
             // hosts.
             Array.Reverse(output);

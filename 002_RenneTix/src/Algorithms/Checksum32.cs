@@ -21,7 +21,7 @@ namespace RenneTix.Algorithms
                 result += value;
             }
 
-            buffer = BitConverter.GetBytes(Convert.ToUInt32(result));
+            buffer = BitConverter.GetBytes(result);
 
             // Most significant byte first.
             Array.Reverse(buffer);

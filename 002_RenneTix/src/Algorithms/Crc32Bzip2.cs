@@ -39,13 +39,13 @@ namespace RenneTix.Algorithms
             foreach (byte b in bytes)
             {
                 // The signed shift sign-extends, so the mask keeps only the top byte of result.
-                int swap = (Convert.ToInt32((int) result >> 24) ^ b) & 0xFF;
+                int swap = ((int) result >> 24 ^ b) & 0xFF;
                 result = (result << 8) ^ table[swap];
             }
 
             result = result ^ 0xFFFFFFFF;
 
-            bytes = BitConverter.GetBytes(Convert.ToUInt32(result));
+            bytes = BitConverter.GetBytes(result);
 
             // GetBytes is little-endian on usual hardware, so reversing puts the most significant
             // byte first.

@@ -30,12 +30,12 @@ namespace RenneTix.Algorithms
 
             foreach (byte b in buffer)
             {
-                checkSum = (checkSum >> 8) ^ table[Convert.ToUInt32(checkSum ^ b) & 0xFF];
+                checkSum = (checkSum >> 8) ^ table[(checkSum ^ b) & 0xFF];
             }
-            buffer = BitConverter.GetBytes(Convert.ToUInt32(checkSum));
+            buffer = BitConverter.GetBytes(checkSum);
             // BitConverter gives host byte order; reversing puts the high byte first on
             // little-endian hosts.
-            Array.Reverse((Array) buffer);
+            Array.Reverse(buffer);
             return buffer;
         }
 

@@ -13,10 +13,7 @@ namespace RenneTix.Conversions {
             try {
                 // BitConverter.ToString joins bytes as "DE-AD", and dropping the dashes gives
                 // "DEAD". Digit order follows the byte order ToByteArray.Int64 returns.
-                var buffer = ToByteArray.Int64(value);
-                var final = BitConverter.ToString(buffer);
-                final = final.Replace("-", "");
-                return final;
+                return BitConverter.ToString(ToByteArray.Int64(value)).Replace("-", "");
             } catch (Exception ex) {
                 // Callers receive a plain Exception carrying only the original message.
                 throw new Exception(ex.Message);
@@ -29,9 +26,7 @@ namespace RenneTix.Conversions {
         /// </summary>
         public static string ToHexString(float value) {
             try {
-                var buffer = ToByteArray.Single(value);
-                var final = ToHexString(buffer);
-                return final;
+                return ToHexString(ToByteArray.Single(value));
             } catch (Exception ex) {
                 throw new Exception(ex.Message);
             }
@@ -44,9 +39,7 @@ namespace RenneTix.Conversions {
         public static string ToHexString(byte[] value) {
             try {
                 // An empty array yields an empty string.
-                var str = BitConverter.ToString(value);
-                str = str.Replace("-", "");
-                return str;
+                return BitConverter.ToString(value).Replace("-", "");
             } catch (Exception ex) {
                 throw new Exception(ex.Message);
             }
@@ -65,8 +58,8 @@ namespace RenneTix.Conversions {
                 // Keeps characters 0 to finalCharPos inclusive of the cleaned string, so
                 // finalCharPos must be below its length. Example: "0x1A2B3" with 0 and 4 cleans to
                 // "1A2B3" and is padded to "01A2B3".
-                var trueStringLen = hexString.Remove(finalCharPos + 1, (hexString.Length - (finalCharPos + 1)));
-                var result = trueStringLen.Substring(firstCharPos, trueStringLen.Length - firstCharPos);
+                var kept = hexString.Remove(finalCharPos + 1, (hexString.Length - (finalCharPos + 1)));
+                var result = kept.Substring(firstCharPos, kept.Length - firstCharPos);
                 if (result.Length % 2 != 0)
                     return "0" + result;
 
