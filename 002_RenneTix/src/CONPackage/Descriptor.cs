@@ -16,10 +16,10 @@ namespace RenneTix.CONPackage {
 
         internal Descriptor(Initialize package) {
             package.MainFileIo.Position = 0x340;
-            var descriptorsizec = package.MainFileIo.ReadInt32();
+            var headerSize = package.MainFileIo.ReadInt32();
             // Rounds the descriptor size up to a multiple of 0x1000 and keeps bits 12 to 15 as the
             // base block number. Example: 0xAD0E + 0xFFF = 0xBD0D, giving 0x0B.
-            _baseByte = (byte) (((descriptorsizec + 0xFFF) & 0xF000) >> 12);
+            _baseByte = (byte) (((headerSize + 0xFFF) & 0xF000) >> 12);
             package.MainFileIo.Position = 0x379;
             // The bytes at 0x379 and 0x37A must be 0x24 and 0x00.
             if (package.MainFileIo.ReadUInt8() != 0x24)
@@ -31,7 +31,7 @@ namespace RenneTix.CONPackage {
             _fileTableBlock = package.MainFileIo.ReadBytes(5);
             package.MainFileIo.Position = 0x395;
             _totalAllocatedBlockCount = package.MainFileIo.ReadUInt32();
-            var fileTableBlockCount = package.MainFileIo.ReadUInt32();
+            var unallocatedBlockCount = package.MainFileIo.ReadUInt32();
 
             //finish up descriptor copy and choose structure type and blockrecord to use
             switch (_baseByte) {
@@ -52,7 +52,7 @@ namespace RenneTix.CONPackage {
             // Must follow SetStructure, since _spaceBetween[2] is still zero before it.
             if (_totalAllocatedBlockCount > _spaceBetween[2])
                 throw new Exception("Max Block Count Invalid");
-            TopRecord = new BlockRecord(((uint) ((flag >> 1) & 1) << 30) | (fileTableBlockCount << 15));
+            TopRecord = new BlockRecord(((uint) ((flag >> 1) & 1) << 30) | (unallocatedBlockCount << 15));
 
             //resize filesize to normal amt as given by allocated block count
             for (var i = _totalAllocatedBlockCount; i > 0; i--) {
@@ -91,11 +91,11 @@ namespace RenneTix.CONPackage {
                 // Skips hash blocks interleaved with data: one level-0 table per 0xAA data blocks,
                 // each taking 1 << _shift blocks. For Type0, block 0 maps to 1 and block 0xAA to
                 // 0xAD.
-                var value = ((block/BlockLevel[0] + 1) << (_shift & 31)) + block;
+                var value = ((block/BlockLevel[0] + 1) << _shift) + block;
                 if (block < BlockLevel[0])
                     return value;
 
-                value += (block/BlockLevel[1] + 1) << (_shift & 31);
+                value += (block/BlockLevel[1] + 1) << _shift;
                 // Past 0x70E4 data blocks, a level-2 table adds one more 1 << _shift.
                 return block < BlockLevel[1] ? value : value + (1u << _shift);
             } catch (Exception) {
@@ -123,7 +123,7 @@ namespace RenneTix.CONPackage {
                     case Initialize.TreeLevel.L0:
                         var value = (block/BlockLevel[0])*_spaceBetween[0];
                         if (block >= BlockLevel[0]) {
-                            value += (block/BlockLevel[1] + 1) << (_shift & 31);
+                            value += (block/BlockLevel[1] + 1) << _shift;
                             if (block >= BlockLevel[1]) {
                                 value += 1u << _shift;
                             }
@@ -151,8 +151,7 @@ namespace RenneTix.CONPackage {
                 return 0xFFFFFF;
 
             try {
-                var bl = GenerateHashBlock(block, tree);
-                var offset = BlockToOffset(bl);
+                var offset = BlockToOffset(GenerateHashBlock(block, tree));
                 switch (tree) {
                     case Initialize.TreeLevel.L0:
                         // Each hash entry is 0x18 bytes, indexed within its table; block 0xAB at

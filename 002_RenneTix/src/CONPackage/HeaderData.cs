@@ -35,7 +35,7 @@ namespace RenneTix.CONPackage {
         private readonly byte[] _seasonID;
         private readonly ushort _seasonNumber;
         private readonly byte[] _seriesID;
-        private readonly ushort _epidsodeNumber;
+        private readonly ushort _episodeNumber;
 
         /// <summary>
         /// Eighteen slots are read and written in sequence although LanguagesType names only nine,
@@ -91,7 +91,7 @@ namespace RenneTix.CONPackage {
                 _seriesID = reader.ReadBytes(16);
                 _seasonID = reader.ReadBytes(16);
                 _seasonNumber = reader.ReadUInt16();
-                _epidsodeNumber = reader.ReadUInt16();
+                _episodeNumber = reader.ReadUInt16();
                 // These 0x28 bytes are skipped here and in Write alike, so they keep whatever the
                 // file holds.
                 reader.Position += 0x28;
@@ -181,7 +181,7 @@ namespace RenneTix.CONPackage {
                 writer.WriteBytes(_seriesID);
                 writer.WriteBytes(_seasonID);
                 writer.WriteUInt16(_seasonNumber);
-                writer.WriteUInt16(_epidsodeNumber);
+                writer.WriteUInt16(_episodeNumber);
                 writer.Position += 0x28;
                 writer.WriteBytes(_deviceID);
                 for (var i = 0; i < _displayName.Length; i++) {
@@ -266,8 +266,7 @@ namespace RenneTix.CONPackage {
             // A 20-byte ID as read from the file gives 40 hex digits here.
             get { return Hex.ToHexString(_deviceID); }
             set {
-                var result = ToByteArray.HexToBytes(value);
-                Misc.SetByteArray(ref _deviceID, result);
+                Misc.SetByteArray(ref _deviceID, ToByteArray.HexToBytes(value));
             }
         }
 
@@ -297,15 +296,14 @@ namespace RenneTix.CONPackage {
         public string ProfileID {
             get { return Hex.ToHexString(_profileID); }
             set {
-                var profID = ToByteArray.HexToBytes(value);
-                _profileID = ToValue.ToInt64(profID);
+                _profileID = ToValue.ToInt64(ToByteArray.HexToBytes(value));
             }
         }
 
         /// <summary>
         /// Gets the titleid of the package
         /// </summary>
-        public string TitleID { get { return Hex.ToHexString((long) _titleID); } }
+        public string TitleID { get { return Hex.ToHexString(_titleID); } }
 
         /// <summary>
         /// Gets or sets the publisher name of a title
