@@ -5,8 +5,6 @@ using RenneTix.IOPackage;
 using EterniaCrystal.Types;
 using System.Windows;
 
-#pragma warning disable 415, 582, 642
-
 namespace EterniaCrystal
 {
 	/// <summary>
@@ -24,8 +22,7 @@ namespace EterniaCrystal
 			GlobalVariables.Bank.Clear();
 			GlobalVariables.Items.Clear();
 			GlobalVariables.Character.Clear();
-			bool flag = Directory.Exists(GlobalVariables.TempPath);
-			if (flag)
+			if (Directory.Exists(GlobalVariables.TempPath))
 			{
 				// Removes everything left in the temp folder from an earlier load, recursively.
 				Directory.Delete(GlobalVariables.TempPath, true);
@@ -59,18 +56,13 @@ namespace EterniaCrystal
 				reader.ReadString(StringType.Ascii, NameLength3);
 				int NameLength4 = reader.ReadInt32();
 				string SecondTitle = reader.ReadString(StringType.Ascii, NameLength4);
-				bool flag2 = true;
-				while (flag2)
-				{
-					// Heroes, bank and items sit back to back in this order. Loaded is set only if all
-					// three reads finish without throwing.
-					this.readCharacter(main, reader);
-					this.readBank(main, reader);
-					this.readItems(main, reader);
-					GlobalVariables.Loaded = true;
-					main.ApplyLoadedState();
-					flag2 = false;
-				}
+				// Heroes, bank and items sit back to back in this order. Loaded is set only if all
+				// three reads finish without throwing.
+				this.readCharacter(main, reader);
+				this.readBank(main, reader);
+				this.readItems(main, reader);
+				GlobalVariables.Loaded = true;
+				main.ApplyLoadedState();
 			}
 			finally
 			{
@@ -84,156 +76,130 @@ namespace EterniaCrystal
 
 		protected void readCharacter(MainWindow main, Reader reader)
 		{
-			bool flag = true;
-			while (flag)
+			int LockShow = reader.ReadInt32();
+			if (LockShow > 0)
 			{
-				int LockShow = reader.ReadInt32();
-				bool flag2 = LockShow > 0;
-				if (flag2)
+				// The block after this flag is 4 bytes longer when the flag is positive (33
+				// against 29).
+				reader.Position += 33L;
+			}
+			else
+			{
+				reader.Position += 29L;
+			}
+			int HeroCount = reader.ReadInt32();
+			GlobalVariables.CountChara = HeroCount;
+			for (int j = 0; j < HeroCount; j++)
+			{
+				characters chara = new characters();
+				// Each hero record begins with one skipped byte.
+				reader.Position += 1L;
+				chara.Health = reader.ReadInt32();
+				chara.Speed = reader.ReadInt32();
+				chara.Damage = reader.ReadInt32();
+				chara.CastRate = reader.ReadInt32();
+				chara.Ability1 = reader.ReadInt32();
+				chara.Ability2 = reader.ReadInt32();
+				chara.TowerHealth = reader.ReadInt32();
+				chara.TowerATKSpeed = reader.ReadInt32();
+				chara.TowerDamage = reader.ReadInt32();
+				chara.TowerRange = reader.ReadInt32();
+				chara.Level = reader.ReadInt32();
+				chara.EXP = reader.ReadInt32();
+				reader.Position += 20L;
+				chara.PrimaryColorRed = reader.ReadSingle();
+				chara.PrimaryColorGreen = reader.ReadSingle();
+				chara.PrimaryColorBlue = reader.ReadSingle();
+				chara.PrimaryColorGlow = reader.ReadSingle();
+				chara.SecondaryColorRed = reader.ReadSingle();
+				chara.SecondaryColorGreen = reader.ReadSingle();
+				chara.SecondaryColorBlue = reader.ReadSingle();
+				chara.SecondaryColorGlow = reader.ReadSingle();
+				chara.TertiaryColorRed = reader.ReadSingle();
+				chara.TertiaryColorGreen = reader.ReadSingle();
+				chara.TertiaryColorBlue = reader.ReadSingle();
+				chara.TertiaryColorGlow = reader.ReadSingle();
+				reader.Position += 3L;
+				int CharaNameLen = reader.ReadInt32();
+				// The length counts a trailing character that Remove drops, so a length of 5
+				// keeps 4 characters. A length of 0 makes Remove throw.
+				chara.Name = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Type = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				// Always exactly ten skill strings, so Skills needs at least ten slots.
+				chara.Skills[0] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[1] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[2] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[3] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[4] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[5] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[6] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[7] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[8] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				CharaNameLen = reader.ReadInt32();
+				chara.Skills[9] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
+				reader.Position += 4L;
+				// Worn gear uses the same record layout as stored items, read by readEquipment.
+				int EquippedCount = reader.ReadInt32();
+				for (int k = 0; k < EquippedCount; k++)
 				{
-					// The block after this flag is 4 bytes longer when the flag is positive (33
-					// against 29).
-					reader.Position += 33L;
+					chara.Equipped.Add(this.readEquipment(new equipment(), reader));
 				}
-				else
-				{
-					reader.Position += 29L;
-				}
-				int HeroCount = reader.ReadInt32();
-				GlobalVariables.CountChara = HeroCount;
-				int j = 0;
-				bool flag3 = j < HeroCount;
-				while (flag3)
-				{
-					characters chara = new characters();
-					// Each hero record begins with one skipped byte.
-					reader.Position += 1L;
-					chara.Health = reader.ReadInt32();
-					chara.Speed = reader.ReadInt32();
-					chara.Damage = reader.ReadInt32();
-					chara.CastRate = reader.ReadInt32();
-					chara.Ability1 = reader.ReadInt32();
-					chara.Ability2 = reader.ReadInt32();
-					chara.TowerHealth = reader.ReadInt32();
-					chara.TowerATKSpeed = reader.ReadInt32();
-					chara.TowerDamage = reader.ReadInt32();
-					chara.TowerRange = reader.ReadInt32();
-					chara.Level = reader.ReadInt32();
-					chara.EXP = reader.ReadInt32();
-					reader.Position += 20L;
-					chara.PrimaryColorRed = reader.ReadSingle();
-					chara.PrimaryColorGreen = reader.ReadSingle();
-					chara.PrimaryColorBlue = reader.ReadSingle();
-					chara.PrimaryColorGlow = reader.ReadSingle();
-					chara.SecondaryColorRed = reader.ReadSingle();
-					chara.SecondaryColorGreen = reader.ReadSingle();
-					chara.SecondaryColorBlue = reader.ReadSingle();
-					chara.SecondaryColorGlow = reader.ReadSingle();
-					chara.TertiaryColorRed = reader.ReadSingle();
-					chara.TertiaryColorGreen = reader.ReadSingle();
-					chara.TertiaryColorBlue = reader.ReadSingle();
-					chara.TertiaryColorGlow = reader.ReadSingle();
-					reader.Position += 3L;
-					int CharaNameLen = reader.ReadInt32();
-					// The length counts a trailing character that Remove drops, so a length of 5
-					// keeps 4 characters. A length of 0 makes Remove throw.
-					chara.Name = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Type = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					// Always exactly ten skill strings, so Skills needs at least ten slots.
-					chara.Skills[0] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[1] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[2] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[3] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[4] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[5] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[6] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[7] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[8] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					CharaNameLen = reader.ReadInt32();
-					chara.Skills[9] = reader.ReadString(StringType.Ascii, CharaNameLen).Remove(CharaNameLen - 1, 1);
-					reader.Position += 4L;
-					// Worn gear uses the same record layout as stored items, read by equipments.
-					int EquippedCount = reader.ReadInt32();
-					for (int k = 0; k < EquippedCount; k++)
-					{
-						equipment equip = new equipment();
-						chara.Equipped.Add(this.equipments(equip, reader));
-					}
-					GlobalVariables.Character.Add(chara);
-					j++;
-					flag3 = (j < HeroCount);
-				}
-				flag = false;
+				GlobalVariables.Character.Add(chara);
 			}
 		}
 
 		protected void readBank(MainWindow main, Reader reader)
 		{
-			bool flag = true;
-			while (flag)
+			// Skips 144 bytes between the hero list and the bank lists.
+			reader.Position += 144L;
+			int SharedCount = reader.ReadInt32();
+			int NameLength;
+			for (int i = 0; i < SharedCount; i++)
 			{
-				// Skips 144 bytes between the hero list and the bank lists.
-				reader.Position += 144L;
-				int SharedCount = reader.ReadInt32();
-				int NameLength;
-				int i = 0;
-				while (i < SharedCount)
-				{
-					bank entry = new bank();
-					NameLength = reader.ReadInt32();
-					entry.TypeName = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
-					entry.Value = reader.ReadUInt8();
-					GlobalVariables.Bank.Add(entry);
-					i++;
-				}
-				// A second list follows the first, and both go into the same Bank list in file
-				// order.
-				SharedCount = reader.ReadInt32();
-				int j = 0;
-				while (j < SharedCount)
-				{
-					bank entry2 = new bank();
-					NameLength = reader.ReadInt32();
-					entry2.TypeName = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
-					entry2.Value = reader.ReadUInt8();
-					GlobalVariables.Bank.Add(entry2);
-					j++;
-				}
-				// Banked mana comes directly after the second list.
-				GlobalVariables.BankedMana = reader.ReadUInt32();
-				flag = false;
+				bank entry = new bank();
+				NameLength = reader.ReadInt32();
+				entry.TypeName = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
+				entry.Value = reader.ReadUInt8();
+				GlobalVariables.Bank.Add(entry);
 			}
+			// A second list follows the first, and both go into the same Bank list in file
+			// order.
+			SharedCount = reader.ReadInt32();
+			for (int j = 0; j < SharedCount; j++)
+			{
+				bank entry = new bank();
+				NameLength = reader.ReadInt32();
+				entry.TypeName = reader.ReadString(StringType.Ascii, NameLength).Remove(NameLength - 1, 1);
+				entry.Value = reader.ReadUInt8();
+				GlobalVariables.Bank.Add(entry);
+			}
+			// Banked mana comes directly after the second list.
+			GlobalVariables.BankedMana = reader.ReadUInt32();
 		}
 
 		/// <summary> Reads the stored items </summary>
 		protected void readItems(MainWindow main, Reader reader)
 		{
-			bool flag = true;
-			while (flag)
+			// A count of zero or less reads no item records.
+			int itemCounts = reader.ReadInt32();
+			for (int i = 0; i < itemCounts; i++)
 			{
-				// A count of zero or less reads no item records.
-				int itemCounts = reader.ReadInt32();
-				for (int i = 0; i < itemCounts; i++)
-				{
-					equipment equip2 = new equipment();
-					GlobalVariables.Items.Add(this.equipments(equip2, reader));
-				}
-				flag = false;
+				GlobalVariables.Items.Add(this.readEquipment(new equipment(), reader));
 			}
 		}
 
 		/// <summary> Reads the equipment/items </summary>
-		protected equipment equipments(equipment equip, Reader reader)
+		protected equipment readEquipment(equipment equip, Reader reader)
 		{
 			// Hero Scales
 			reader.Position += 5L;

@@ -92,7 +92,7 @@ namespace EterniaCrystal
 				int EquippedCount = stream.ReadInt32();
 				for (int k = 0; k < EquippedCount; k++)
 				{
-					this.equipments(chara.Equipped[k], stream);
+					this.writeEquipment(chara.Equipped[k], stream);
 				}
 			}
 		}
@@ -118,12 +118,12 @@ namespace EterniaCrystal
 			int itemCounts = stream.ReadInt32();
 			for (int i = 0; i < itemCounts; i++)
 			{
-				this.equipments(GlobalVariables.Items[i], stream);
+				this.writeEquipment(GlobalVariables.Items[i], stream);
 			}
 		}
 
-		/// <summary> Writes one item where ReadFile.equipments read it, the 127 offsets restored </summary>
-		protected void equipments(equipment equip, RWStream stream)
+		/// <summary> Writes one item where ReadFile.readEquipment read it, the 127 offsets restored </summary>
+		protected void writeEquipment(equipment equip, RWStream stream)
 		{
 			// Hero Scales
 			stream.Position += 5L;
