@@ -90,7 +90,7 @@ namespace EterniaCrystal {
             EditInventoryPanel.EquipEditor.HeroEffectsGroup.Ability2.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsAbility2_ValueChanged);
             EditInventoryPanel.EquipEditor.HeroStatsGroup.HeroHealth.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsHHealth_ValueChanged);
             EditInventoryPanel.EquipEditor.HeroStatsGroup.HeroDamage.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsHDamage_ValueChanged);
-            EditInventoryPanel.EquipEditor.HeroStatsGroup.HeroAtkRate.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ÎtemsHCastingRate_ValueChanged);
+            EditInventoryPanel.EquipEditor.HeroStatsGroup.HeroAtkRate.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsHCastingRate_ValueChanged);
             EditInventoryPanel.EquipEditor.HeroStatsGroup.HeroSpeed.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsHSpeed_ValueChanged); 
 
             EditInventoryPanel.EquipEditor.DefensesGroup.Fire.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.ItemsFire_ValueChanged);
@@ -122,7 +122,7 @@ namespace EterniaCrystal {
         }
         
         internal void SetClampedFloat(NumericUpDown c, float val) {
-            val = (float)(float.IsInfinity(val) ? 0 : val);
+            val = float.IsInfinity(val) ? 0 : val;
             if(val > (float)c.Maximum) {
                 c.Value = c.Maximum;
             } else if(val < (float)c.Minimum) {
@@ -142,9 +142,9 @@ namespace EterniaCrystal {
 
             proc.StartInfo.Arguments = head + @" \""" + middle + @" \""" + tail;
 
-            proc.StartInfo.FileName = @Properties.Resources.cmd_text;
-            bool started = proc.Start();
-            string output = proc.StandardOutput.ReadToEnd();
+            proc.StartInfo.FileName = Properties.Resources.cmd_text;
+            proc.Start();
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
         }
         
@@ -251,17 +251,17 @@ namespace EterniaCrystal {
         
         private void MainForm_OpenFile(object sender, RoutedEventArgs e) {
             //create dialog window
-            OpenFileDialog openFileDialog1 = new OpenFileDialog {
+            OpenFileDialog openFileDialog = new OpenFileDialog {
                 Filter = EterniaCrystal.Properties.Resources.ext_saveData + " Files (*." + EterniaCrystal.Properties.Resources.ext_saveData + ")|*." + EterniaCrystal.Properties.Resources.ext_saveData,
                 Title = EterniaCrystal.Properties.Resources.set_Title
             };
 
             //show dialog window
-            bool? dialogResult = openFileDialog1.ShowDialog();
+            bool? dialogResult = openFileDialog.ShowDialog();
 
             if (dialogResult == true) {
                 //store the path to the file for use with save function
-                GlobalVariables.FilePath = openFileDialog1.FileName;
+                GlobalVariables.FilePath = openFileDialog.FileName;
 
                 //clear out character view, we're loading a new file
                 this.CharaSelectionPanel.CharacterPanel.Children.Clear();
@@ -272,7 +272,7 @@ namespace EterniaCrystal {
                 tempRead.Close();
 
                 if (tempString != GlobalVariables.FILE_ID) {
-                    MessageBoxResult result = MessageBox.Show(EterniaCrystal.Properties.Resources.desc_NotSave);
+                    MessageBox.Show(EterniaCrystal.Properties.Resources.desc_NotSave);
                     GlobalVariables.FilePath = null;
                     return;
                 }
@@ -280,7 +280,7 @@ namespace EterniaCrystal {
                 try {
                     GlobalVariables.Read.openFile(this);
                 } catch (Exception excep) {
-                    MessageBoxResult result = MessageBox.Show(EterniaCrystal.Properties.Resources.desc_Error
+                    MessageBox.Show(EterniaCrystal.Properties.Resources.desc_Error
                         + excep.Message, EterniaCrystal.Properties.Resources.title_Error, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
@@ -291,7 +291,7 @@ namespace EterniaCrystal {
             try {
                 GlobalVariables.Write.saveFile(this);
             } catch (Exception excep) {
-                MessageBoxResult result = MessageBox.Show(excep.ToString(), EterniaCrystal.Properties.Resources.title_Error
+                MessageBox.Show(excep.ToString(), EterniaCrystal.Properties.Resources.title_Error
                     , MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
@@ -372,7 +372,7 @@ namespace EterniaCrystal {
             CharaEditPanel.AbilityStats.HeroRangedEffect.Source = HRET;
 
             CharaEditPanel.LevelUpDown.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_HeroLevelChanged);
-            CharaEditPanel.HealthUpDown.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_HeroEXPChanged);
+            CharaEditPanel.EXPUpDown.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_HeroEXPChanged);
             CharaEditPanel.HeroStats.HeroHealth.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_HeroHealthChanged);
             CharaEditPanel.HeroStats.HeroDamage.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_HeroDamageChanged);
             CharaEditPanel.HeroStats.HeroSpeed.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_HeroSpeedChanged);
@@ -400,7 +400,7 @@ namespace EterniaCrystal {
             CharaEditPanel.TertiaryColor.Glow.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<decimal>(this.CharaEvents_TertiaryGlow_ValueChanged);
 
             SetClampedUInt(CharaEditPanel.LevelUpDown, (uint)itemDetails.Level);
-            SetClampedUInt(CharaEditPanel.HealthUpDown, (uint)itemDetails.EXP);
+            SetClampedUInt(CharaEditPanel.EXPUpDown, (uint)itemDetails.EXP);
             SetClampedUInt(CharaEditPanel.HeroStats.HeroHealth, (uint)itemDetails.Health);
             SetClampedUInt(CharaEditPanel.HeroStats.HeroDamage, (uint)itemDetails.Damage);
             SetClampedUInt(CharaEditPanel.HeroStats.HeroSpeed, (uint)itemDetails.Speed);
@@ -586,7 +586,6 @@ namespace EterniaCrystal {
         }
 
         private void Inventory_Item(object sender, System.Windows.RoutedEventArgs e) {
-            currentItem = null;
             currentItem = (Types.equipment)((Button)sender).Tag;
 
             if (CharaEditPanel.Visibility == Visibility.Visible) {
@@ -781,7 +780,7 @@ namespace EterniaCrystal {
             currentItem.HeroDamage = (byte)c.Value;
         }
         
-        private void ÎtemsHCastingRate_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<decimal> e) {
+        private void ItemsHCastingRate_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<decimal> e) {
             NumericUpDown c = (NumericUpDown)sender;
             currentItem.HeroCastingRate = (byte)c.Value;
         }

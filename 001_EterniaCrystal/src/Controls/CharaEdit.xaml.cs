@@ -14,10 +14,10 @@ namespace EterniaCrystal.Controls
         public CharaEdit()
         {
             InitializeComponent();
-            // Health and level cannot go below zero, unlike the stat boxes below, which accept
+            // EXP and level cannot go below zero, unlike the stat boxes below, which accept
             // negative values down to int.MinValue.
-            HealthUpDown.Maximum = int.MaxValue;
-            HealthUpDown.Minimum = 0;
+            EXPUpDown.Maximum = int.MaxValue;
+            EXPUpDown.Minimum = 0;
             LevelUpDown.Maximum = int.MaxValue;
             LevelUpDown.Minimum = 0;
             HeroStats.HeroHealth.Maximum = int.MaxValue;
