@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 
-#pragma warning disable 183, 219, 414, 415, 579, 592, 672, 649
-
 namespace EterniaCrystal.Controls
 {
 	public partial class EquipEdit : UserControl
@@ -22,22 +20,22 @@ namespace EterniaCrystal.Controls
 			// Combo entries follow enum declaration order, so an index equals the enum value. For
 			// example, Cursed is at index 12.
 			string[] elementalTypes = Enum.GetNames(typeof(EquipEdit.elemType));
-			string[] secondaryNames = Enum.GetNames(typeof(EquipEdit.SecNmaes));
+			string[] secondaryNames = Enum.GetNames(typeof(EquipEdit.SecondaryNames));
 			string[] Ranks = Enum.GetNames(typeof(EquipEdit.Quality));
 			this.ElementDamageType.Items.Clear();
 			foreach (string name in elementalTypes)
 			{
-				int num = this.ElementDamageType.Items.Add(name);
+				this.ElementDamageType.Items.Add(name);
 			}
 			this.SecondaryEffectName.Items.Clear();
-			foreach (string name2 in secondaryNames)
+			foreach (string name in secondaryNames)
 			{
-				int num = this.SecondaryEffectName.Items.Add(name2);
+				this.SecondaryEffectName.Items.Add(name);
 			}
 			this.QualityCombo.Items.Clear();
-			foreach (string name3 in Ranks)
+			foreach (string name in Ranks)
 			{
-				int num2 = this.QualityCombo.Items.Add(name3);
+				this.QualityCombo.Items.Add(name);
 			}
 			// Pasting does not raise PreviewTextInput, so pasted text is checked separately here.
 			DataObject.AddPastingHandler(this.SerialCode, new DataObjectPastingEventHandler(TextBoxPasting));
@@ -50,8 +48,7 @@ namespace EterniaCrystal.Controls
 		private void TextBoxPreviewKeyDown(object sender, KeyEventArgs e)
 		{
 			// Space is blocked here because a TextBox does not report it through PreviewTextInput.
-			bool flag = e.Key == Key.Space;
-			if (flag)
+			if (e.Key == Key.Space)
 			{
 				e.Handled = true;
 			}
@@ -59,8 +56,7 @@ namespace EterniaCrystal.Controls
 
 		private void TextBoxPreviewTextInput(object sender, TextCompositionEventArgs e)
 		{
-			bool flag = !this.TextAllowed(e.Text);
-			if (flag)
+			if (!this.TextAllowed(e.Text))
 			{
 				e.Handled = true;
 			}
@@ -69,8 +65,7 @@ namespace EterniaCrystal.Controls
 		private void TextBoxPasting(object sender, DataObjectPastingEventArgs e)
 		{
 			string text = e.DataObject.GetData(DataFormats.Text) as string;
-			bool flag = !this.TextAllowed(text);
-			if (flag)
+			if (!this.TextAllowed(text))
 			{
 				e.CancelCommand();
 			}
@@ -81,8 +76,7 @@ namespace EterniaCrystal.Controls
 		/// </summary>
 		private bool TextAllowed(string text)
 		{
-			bool flag = text == null;
-			return !flag && !Regex.Match(text, this._regex).Success;
+			return text != null && !Regex.Match(text, this._regex).Success;
 		}
 
 		private void SerialCode_TextChanged(object sender, TextChangedEventArgs e)
@@ -106,7 +100,7 @@ namespace EterniaCrystal.Controls
 			Cursed
 		}
 
-		private enum SecNmaes
+		private enum SecondaryNames
 		{
 			Enchanted,
 			Blessed,

@@ -33,8 +33,8 @@ namespace EterniaCrystal.Controls
         {
             // Only buttons built in LoadSelection use this handler, and each one has a characters
             // instance in its Tag.
-            characters driveDir = (characters)(((Button)sender).Tag);
-            InfoText.Text = driveDir.Name;
+            characters chara = (characters)(((Button)sender).Tag);
+            InfoText.Text = chara.Name;
         }
         private void Btn_MouseLeave(object sender, System.Windows.Input.MouseEventArgs e)
         {
@@ -50,10 +50,10 @@ namespace EterniaCrystal.Controls
             ControlTemplate characterMAGETemplate = (ControlTemplate)this.FindResource("chMAGE");
             ControlTemplate characterHUNTERTemplate = (ControlTemplate)this.FindResource("chHUNTER");
             CharacterPanel.Children.Clear();
-            foreach (characters characters in GlobalVariables.Character)
+            foreach (characters chara in GlobalVariables.Character)
             {
                 // chTypeSplit[1] throws IndexOutOfRangeException when Type has no dot.
-                string[] chTypeSplit = characters.Type.Split('.');
+                string[] chTypeSplit = chara.Type.Split('.');
                 Console.WriteLine(chTypeSplit[1].Replace("Character", ""));
                 Button newBtn = new Button();
                 // Class names map to templates with different names: ARCHER uses chHUNTER and
@@ -73,7 +73,7 @@ namespace EterniaCrystal.Controls
                         TemplateSet = generalTemplate;
                         break;
                 }
-                newBtn.Tag = characters;
+                newBtn.Tag = chara;
                 // The 38-pixel left margin spaces the fixed 207×360 buttons apart in the
                 // horizontal panel.
                 newBtn.Margin = new Thickness(38, 0, 0, 0);
@@ -86,7 +86,6 @@ namespace EterniaCrystal.Controls
                 newBtn.MouseEnter += Btn_MouseOver;
                 newBtn.MouseLeave += Btn_MouseLeave;
                 CharacterPanel.Children.Add(newBtn);
-                newBtn = null;
             }
         }
     }
