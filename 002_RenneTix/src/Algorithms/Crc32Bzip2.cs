@@ -19,19 +19,19 @@ namespace RenneTix.Algorithms
 
             for (int i = 0; i <= 255; i++)
             {
-                uint byte_swap = Convert.ToUInt32(i) << 24;
+                uint entry = Convert.ToUInt32(i) << 24;
 
                 for (int j = 0; j <= 7; j++)
                 {
                     // The CRC is processed MSB-first: when the top bit shifts out, the polynomial
                     // is XORed in.
-                    if ((byte_swap & 0x80000000) != 0)
-                        byte_swap = (byte_swap << 1) ^ 0x04C11DB7;
+                    if ((entry & 0x80000000) != 0)
+                        entry = (entry << 1) ^ 0x04C11DB7;
                     else
-                        byte_swap <<= 1;
+                        entry <<= 1;
                 }
 
-                table[i] = byte_swap;
+                table[i] = entry;
             }
 
             uint result = 0xFFFFFFFF;
