@@ -17,7 +17,7 @@ namespace RenneTix.CONPackage {
         internal Descriptor(Initialize package) {
             package.MainFileIo.Position = 0x340;
             var headerSize = package.MainFileIo.ReadInt32();
-            // Rounds the descriptor size up to a multiple of 0x1000 and keeps bits 12 to 15 as the
+            // Rounds the header size up to a multiple of 0x1000 and keeps bits 12 to 15 as the
             // base block number. Example: 0xAD0E + 0xFFF = 0xBD0D, giving 0x0B.
             _baseByte = (byte) (((headerSize + 0xFFF) & 0xF000) >> 12);
             package.MainFileIo.Position = 0x379;
